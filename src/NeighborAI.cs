@@ -89,34 +89,32 @@ public class NeighborAI : MonoBehaviour
 
 		Debug.DrawRay(this.transform.position + Vector3.up, targetDir, Color.red);
 		RaycastHit hit = new RaycastHit();
-		if (Physics.Raycast(ray, out hit, seeDistance)){
-			if (hit.transform == target){
-				if (isCatching == false)
+		if (Physics.Raycast(ray, out hit, seeDistance) && hit.transform == target){
+			if (isCatching == false)
+			{
+				// Vector3.Angle returns 0 to 180, so only a 20-degree cone directly behind is
+				// excluded.
+				if (angle < 160)
 				{
-					// Vector3.Angle returns 0 to 180, so only a 20-degree cone directly behind is
-					// excluded.
-					if (angle < 160)
+					if (!isCatching)
 					{
-						if (!isCatching)
-						{
-							StartCoroutine(StartCatch());
-						}
-						inAttack = true;
-						Stay = false;
-						nav.SetDestination(target.position);
-						nav.speed = 4.5f;
-						anim.SetFloat("WalkSpeed", nav.velocity.magnitude);
-						if (Vector3.Distance(this.transform.position, target.transform.position) < attackDistance)
-						{
-							nav.stoppingDistance = 3f;
-							anim.SetFloat("WalkSpeed", 0);
+						StartCoroutine(StartCatch());
+					}
+					inAttack = true;
+					Stay = false;
+					nav.SetDestination(target.position);
+					nav.speed = 4.5f;
+					anim.SetFloat("WalkSpeed", nav.velocity.magnitude);
+					if (Vector3.Distance(this.transform.position, target.transform.position) < attackDistance)
+					{
+						nav.stoppingDistance = 3f;
+						anim.SetFloat("WalkSpeed", 0);
 
-							// Guarding on both flags means GameOver is called once and never after
-							// a win.
-							if ((!player.gameOver) &&( !player.wonGame))
-							{
-								player.GameOver();
-							}
+						// Guarding on both flags means GameOver is called once and never after
+						// a win.
+						if ((!player.gameOver) &&( !player.wonGame))
+						{
+							player.GameOver();
 						}
 					}
 				}

@@ -40,6 +40,8 @@ public class JobTests
 		MovePlayer(100, 0);
 		Run(11.5f);
 		Assert.Equal(4.5f, nav.speed);
+		nav.transform.position = new(2, 0, 0);
+		MovePlayer(-9, 0); // behind the wall
 		Run(1);
 		Assert.Equal(3, nav.speed);
 	}
