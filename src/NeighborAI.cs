@@ -6,7 +6,7 @@ using UnityStandardAssets.Characters.FirstPerson;
 public class NeighborAI : MonoBehaviour
 {
 
-	private AudioSource soundSourse;
+	private AudioSource soundSource;
 	public AudioClip stepSound;
 	public AudioClip screamSound;
 	Sound soundControl;
@@ -32,7 +32,7 @@ public class NeighborAI : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		soundSourse = GetComponent<AudioSource>();
+		soundSource = GetComponent<AudioSource>();
 		player = GameObject.FindWithTag("Player").GetComponent<FirstPersonController>();
 		target = GameObject.FindWithTag("Player").transform;
 		soundControl = GameObject.FindWithTag("Player").GetComponentInChildren<Sound>();
@@ -46,9 +46,9 @@ public class NeighborAI : MonoBehaviour
 	{
 		// Footsteps restart only once the previous clip has finished, so the step clip loops for
 		// as long as the agent moves faster than 0.2.
-		if((Mathf.Abs(nav.velocity.magnitude) > 0.2f) && (!soundSourse.isPlaying)){
-			soundSourse.clip = stepSound;
-			soundSourse.Play();
+		if((Mathf.Abs(nav.velocity.magnitude) > 0.2f) && (!soundSource.isPlaying)){
+			soundSource.clip = stepSound;
+			soundSource.Play();
 		}
 
 
